@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class RequestManager : MonoBehaviour
+{
+    public GameObject requestPanel_go;
+
+    AndroidJavaObject AndroidAppTools;
+
+    private void Awake()
+    {
+        var ApplicationTools = new AndroidJavaClass("com.velriria.ads.ApplicationTools");
+        AndroidAppTools = ApplicationTools.CallStatic<AndroidJavaObject>("getInstance");
+        DontDestroyOnLoad(transform);
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (!CheckPermission())
+        {
+            requestPanel_go.SetActive(true);
+            return;
+        }
+
+        requestPanel_go.SetActive(false);
+        SceneManager.LoadScene("gaming");
+    }
+
+    bool CheckPermission()
+    {
+        var res = AndroidAppTools.CallStatic<bool>("CkeckPermission");
+        return res;
+    }
+
+    public void OnClickAgree()
+    {
+        AndroidAppTools.CallStatic("RequestPermission");
+        SceneManager.LoadScene("gaming");
+    }
+
+    public void OnClickDisagree()
+    {
+        Application.Quit();
+    }
+
+    public void OnClickPrivacy()
+    {
+        Application.OpenURL("http://files.cdn-host.example/growth/lucky/lucky-privacy-notice.html");
+    }
+
+    public void OnClickProtocol()
+    {
+        Application.OpenURL("http://files.cdn-host.example/growth/lucky/lucky-service-notice.html");
+    }
+}
