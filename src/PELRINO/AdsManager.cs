@@ -197,6 +197,7 @@ namespace PELRINO
 #if UNITY_ANDROID
             AndroidJavaClass AndroidClz = new AndroidJavaClass("com.tapque.ads.ApplicationTools");
             AndroidTools = AndroidClz.CallStatic<AndroidJavaObject>("getInstance");
+            AndroidAdsManager = new AndroidJavaClass("com.tapque.ads.AdsManager").CallStatic<AndroidJavaObject>("getInstance");
 #endif
 
 #if UNITY_IOS  
