@@ -23,7 +23,14 @@ public static class Player
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
         {
-            Frame(line);
+            try
+            {
+                Frame(line);
+            }
+            catch (Exception e) // as Unity's player does: the script's exception is logged, the game goes on
+            {
+                Console.WriteLine(e);
+            }
             Print(Console.Out);
         }
     }
