@@ -73,10 +73,16 @@ public static class Player
     static void EndFrame()
     {
         if (SceneManager.GetActiveScene().name != loaded)
+        {
             Load(SceneManager.GetActiveScene().name);
+            return;
+        }
         var cells = Cells();
+        if (cells.Count == 0)
+            return;
+        var grid = Grid();
         for (int i = 0; i < cells.Count; i++)
-            cells[i].transform.localPosition = new Vector3(i % Grid().constraintCount * Grid().spacing.x, -(i / Grid().constraintCount) * Grid().spacing.y, 0);
+            cells[i].transform.localPosition = new Vector3(i % grid.constraintCount * grid.spacing.x, -(i / grid.constraintCount) * grid.spacing.y, 0);
     }
 
     static List<GameObject> Active()
