@@ -72,6 +72,7 @@ public static class Player
 
     static void EndFrame()
     {
+        ScreenCapture.EndOfFrame();
         if (SceneManager.GetActiveScene().name != loaded)
         {
             Load(SceneManager.GetActiveScene().name);

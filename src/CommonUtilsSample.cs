@@ -21,6 +21,7 @@ public class CommonUtilsSample : MonoBehaviour {
 
         if (!File.Exists(fileFullPath)) {
             CommonUtils.ShowToast("文件不存在");
+            return;
         }
         
         CommonUtils.ShareInstagram("CommonUtilsSample","ShareInstagramCallback",fileFullPath);
@@ -65,6 +66,7 @@ public class CommonUtilsSample : MonoBehaviour {
 
         if (!File.Exists(fileFullPath)) {
             CommonUtils.ShowToast("文件不存在");
+            return;
         }
         
         //分享文本的时候，需要将文件夹设置为空 字符串

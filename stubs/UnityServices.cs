@@ -64,9 +64,18 @@ namespace UnityEngine
 
     public static class ScreenCapture
     {
-        /// <summary>Writes a blank placeholder file in persistentDataPath.</summary>
-        public static void CaptureScreenshot(string filename, int superSize) =>
-            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, filename), new byte[0]);
+        static readonly List<string> pending = new List<string>();
+
+        /// <summary>As Unity does, the file is written at the frame's end: a blank placeholder in persistentDataPath.</summary>
+        public static void CaptureScreenshot(string filename, int superSize) => pending.Add(filename);
+
+        /// <summary>Called by the host at the end of each frame.</summary>
+        public static void EndOfFrame()
+        {
+            foreach (var filename in pending)
+                File.WriteAllBytes(Path.Combine(Application.persistentDataPath, filename), new byte[0]);
+            pending.Clear();
+        }
     }
 
     public static class Resources

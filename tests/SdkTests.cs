@@ -50,13 +50,20 @@ public class CommonUtilsSampleTests : PlayerTest
     }
 
     [Fact]
-    public void ShareInstagramPassesTheScreenshotAndItsCallback()
+    public void SharesWaitForTheScreenshotThenPassItWithTheirCallback()
     {
-        Player.Frame("ShareInstagram");
-        var args = Assert.Single(Java("shareInstagram"));
-        Assert.Equal(new object[] { AndroidManager.GetCurrentlyActivity(), "CommonUtilsSample", "ShareInstagramCallback" }, args.Take(3));
-        Assert.True(File.Exists((string)args[3]));
-        Assert.Empty(Java("showToast"));
+        foreach (var (button, method) in new[] { ("ShareInstagram", "shareInstagram"), ("ShareMoreInLocal", "shareNative") })
+        {
+            File.Delete(Path.Combine(Application.persistentDataPath, "test_image.png"));
+            Player.Frame(button); // the screenshot is written at the frame's end
+            Assert.Equal("文件不存在", Toast());
+            Assert.Empty(Java(method));
+
+            Player.Frame(button);
+            var args = Assert.Single(Java(method));
+            Assert.Equal(new object[] { AndroidManager.GetCurrentlyActivity(), "CommonUtilsSample", button + "Callback" }, args.Take(3));
+            Assert.True(File.Exists((string)args[3]));
+        }
 
         Player.roots.Single(go => go.name == "CommonUtilsSample").SendMessage("ShareInstagramCallback", "1");
         Assert.Equal("=====结果:请先安装instagram，才能使用此功能", Toast());
