@@ -277,7 +277,11 @@ namespace PELRINO
         /// </summary>
         public bool CheckGdprStatus()
         {
-            return AndroidAdsManager.Call<bool>("getGDPRStatus");
+            bool returnValue = false;
+#if UNITY_ANDROID
+            returnValue = AndroidAdsManager.Call<bool>("getGDPRStatus");
+#endif
+            return returnValue;
         }
 
         /// <summary>

@@ -9,7 +9,9 @@ namespace PELRINO
     public class Analytics
     {
         #region 首先行调用订阅号Android/IOS
+#if UNITY_ANDROID
         private static AndroidJavaObject AnalyitcsInstance = new AndroidJavaClass("com.tapque.analytics.Analytics").CallStatic<AndroidJavaObject>("instance");
+#endif
         /// <summary>
         /// 上传Adjust用户数据
         /// </summary>

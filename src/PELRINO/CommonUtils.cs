@@ -15,7 +15,9 @@ namespace PELRINO
     /// </summary>
     public class CommonUtils
     {
+#if UNITY_ANDROID
         private static AndroidJavaObject CommonUtilsInstance = new AndroidJavaClass("com.tapque.tools.CommonUtils").CallStatic<AndroidJavaObject>("getInstance");
+#endif
 
         /// <summary>
         /// 震动
