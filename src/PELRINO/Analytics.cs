@@ -10,7 +10,7 @@ namespace PELRINO
     {
         #region 首先行调用订阅号Android/IOS
 #if UNITY_ANDROID
-        private static AndroidJavaObject AnalyitcsInstance = new AndroidJavaClass("com.tapque.analytics.Analytics").CallStatic<AndroidJavaObject>("instance");
+        private static AndroidJavaObject AnalyticsInstance = new AndroidJavaClass("com.tapque.analytics.Analytics").CallStatic<AndroidJavaObject>("instance");
 #endif
         /// <summary>
         /// 上传Adjust用户数据
@@ -19,9 +19,9 @@ namespace PELRINO
         {
             Debug.Log("上传Adjust用户信息到服务端:");
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("uploadAdjustUserDataToServer", gameObjectName, gameObjectFuncName);
+                AnalyticsInstance.Call("uploadAdjustUserDataToServer", gameObjectName, gameObjectFuncName);
             }
 #endif
 
@@ -40,9 +40,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(eventToken)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("logAdjustEvent", eventToken);
+                AnalyticsInstance.Call("logAdjustEvent", eventToken);
             }
 #endif
 
@@ -61,9 +61,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(eventToken)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setTrackingEvent", eventToken);
+                AnalyticsInstance.Call("setTrackingEvent", eventToken);
             }
 #endif
 
@@ -72,7 +72,7 @@ namespace PELRINO
         }
         #endregion
 
-        #region AdjustRiverEvent
+        #region AdjustRevenueEvent
         /// <summary>
         /// 统计Adjust流水
         /// </summary>
@@ -81,9 +81,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(eventToken)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("logAdjustRevenueEvent", eventToken, prices, currency);
+                AnalyticsInstance.Call("logAdjustRevenueEvent", eventToken, prices, currency);
             }
 #endif
 
@@ -92,7 +92,7 @@ namespace PELRINO
         }
         #endregion
 
-        #region ReYunRiverEvent
+        #region ReYunRevenueEvent
 
         /// <summary>
         /// 统计热云流水
@@ -101,9 +101,9 @@ namespace PELRINO
         public static void LogReYunRevenueEvent(string transitionID, double prices, string currency, string payType)
         {
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("logReYunRevenue", transitionID, payType, currency, prices);
+                AnalyticsInstance.Call("logReYunRevenue", transitionID, payType, currency, prices);
             }
 #endif
 
@@ -118,9 +118,9 @@ namespace PELRINO
         public static void LogReYunRegisterEvent(string account)
         {
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("logReYunRegister", account);
+                AnalyticsInstance.Call("logReYunRegister", account);
             }
 #endif
         }
@@ -135,9 +135,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(eventName)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("logThinkingDataEvent", eventName, Json.Serialize(dict));
+                AnalyticsInstance.Call("logThinkingDataEvent", eventName, Json.Serialize(dict));
             }
 #endif
 
@@ -153,7 +153,7 @@ namespace PELRINO
         {
             string returnValue = string.Empty;
 #if UNITY_ANDROID
-            returnValue = AnalyitcsInstance.Call<string>("getThinkingDataDistinctId");
+            returnValue = AnalyticsInstance.Call<string>("getThinkingDataDistinctId");
 #endif
             return returnValue;
         }
@@ -166,9 +166,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(vistorName)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setThinkingDataVisitorID", vistorName);
+                AnalyticsInstance.Call("setThinkingDataVisitorID", vistorName);
             }
 #endif
 
@@ -184,9 +184,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(loginID)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setThinkingDataUserID", loginID);
+                AnalyticsInstance.Call("setThinkingDataUserID", loginID);
             }
 #endif
 
@@ -200,9 +200,9 @@ namespace PELRINO
         public static void SetThinkLogout()
         {
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setThinkingDataLogout");
+                AnalyticsInstance.Call("setThinkingDataLogout");
             }
 #endif
 
@@ -217,9 +217,9 @@ namespace PELRINO
         {
             if (dict == null) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setThinkingDataUserSuperProperty", Json.Serialize(dict));
+                AnalyticsInstance.Call("setThinkingDataUserSuperProperty", Json.Serialize(dict));
             }
 #endif
 
@@ -235,9 +235,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(propertiesName)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("unSetThinkingDataUserSuperProperty", propertiesName);
+                AnalyticsInstance.Call("unSetThinkingDataUserSuperProperty", propertiesName);
             }
 #endif
 
@@ -253,9 +253,9 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(timeEventName)) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("logThinkingDataTimeEvent", timeEventName);
+                AnalyticsInstance.Call("logThinkingDataTimeEvent", timeEventName);
             }
 #endif
 
@@ -271,9 +271,9 @@ namespace PELRINO
         {
             if (dict == null) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setThinkingDataUserProperty", Json.Serialize(dict));
+                AnalyticsInstance.Call("setThinkingDataUserProperty", Json.Serialize(dict));
             }
 #endif
 
@@ -289,9 +289,9 @@ namespace PELRINO
         {
             if (dict == null) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setThinkingDataUserOnce", Json.Serialize(dict));
+                AnalyticsInstance.Call("setThinkingDataUserOnce", Json.Serialize(dict));
             }
 #endif
 
@@ -307,9 +307,9 @@ namespace PELRINO
         {
             if (dict == null) return;
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("setThinkingDataUserAdd", Json.Serialize(dict));
+                AnalyticsInstance.Call("setThinkingDataUserAdd", Json.Serialize(dict));
             }
 #endif
 
@@ -323,9 +323,9 @@ namespace PELRINO
         public static void DeleteThinkUser()
         {
 #if UNITY_ANDROID
-            if (AnalyitcsInstance != null)
+            if (AnalyticsInstance != null)
             {
-                AnalyitcsInstance.Call("deleteThinkingDataUser");
+                AnalyticsInstance.Call("deleteThinkingDataUser");
             }
 #endif
 
