@@ -50,30 +50,30 @@ public class LevelStuffLines : MonoBehaviour
 		this.line = line;
 
 		int length = emojiArr.GetLength (0) * emojiArr.GetLength (1);
-		int length1 = emojiArr.GetLength (1);
+		int columnCount = emojiArr.GetLength (1);
 		for (int i = 0; i < length; i++)
 		{
-			string emoji = emojiArr[i / length1, i % length1];
+			string emoji = emojiArr[i / columnCount, i % columnCount];
 			YaSelectContainer container = Instantiate (selectContainerPrefab);
 			bool isEdge = false;
-			if (i % length1 == 0 || i % length1 == length1 - 1)
+			if (i % columnCount == 0 || i % columnCount == columnCount - 1)
 			{
 				isEdge = true;
 			}
 
-			container.SetUp (emoji, i / length1, i % length1, isEdge);
+			container.SetUp (emoji, i / columnCount, i % columnCount, isEdge);
 			container.OnPointDownEvent += OnPointerDown;
 			container.OnPointEnterEvent += OnPointerEnter;
 
 			this.containerArr.Add (container);
 
-			containerArr [i / length1, i % length1] = container;
+			containerArr [i / columnCount, i % columnCount] = container;
 		}
 
-		YaRandomize.Shuffle2D<YaSelectContainer> (containerArr);
+		YaRandomize.Shuffle2D (containerArr);
 		for (int i = 0; i < length; i++)
 		{
-			containerArr [i / length1, i % length1].transform.SetParent (transform, false);
+			containerArr [i / columnCount, i % columnCount].transform.SetParent (transform, false);
 		}
 	}
 
@@ -173,20 +173,20 @@ public class LevelStuffLines : MonoBehaviour
 
 	void SetLineWithTwoContainer (YaSelectContainer container1, YaSelectContainer container2, bool isDotted = false)
 	{
-		YaSelectContainer container3, container4;
+		YaSelectContainer leftContainer, rightContainer;
 		if (container1.indexY < container2.indexY)
 		{
-			container3 = container1;
-			container4 = container2;
+			leftContainer = container1;
+			rightContainer = container2;
 		}
 		else
 		{
-			container3 = container2;
-			container4 = container1;
+			leftContainer = container2;
+			rightContainer = container1;
 		}
 
-		Vector3 pos1 = Camera.main.ScreenToWorldPoint (new Vector3 (container3.rightPoint.position.x, container3.transform.position.y, -Camera.main.transform.localPosition.z));
-		Vector3 pos2 = Camera.main.ScreenToWorldPoint (new Vector3 (container4.leftPoint.position.x, container4.transform.position.y, -Camera.main.transform.localPosition.z));
+		Vector3 pos1 = Camera.main.ScreenToWorldPoint (new Vector3 (leftContainer.rightPoint.position.x, leftContainer.transform.position.y, -Camera.main.transform.localPosition.z));
+		Vector3 pos2 = Camera.main.ScreenToWorldPoint (new Vector3 (rightContainer.leftPoint.position.x, rightContainer.transform.position.y, -Camera.main.transform.localPosition.z));
 
 		if (!isDotted)
 		{
@@ -195,11 +195,11 @@ public class LevelStuffLines : MonoBehaviour
 			newLine.positionCount = 2;
 			newLine.SetPositions (new Vector3[] { pos1, pos2 });
 
-			container3.RemoveLine (RemoveLineType.Right);
-			container4.RemoveLine (RemoveLineType.Left);
+			leftContainer.RemoveLine (RemoveLineType.Right);
+			rightContainer.RemoveLine (RemoveLineType.Left);
 
-			container3.SetRightLine (container4, newLine);
-			container4.SetLeftLine (container3, newLine);
+			leftContainer.SetRightLine (rightContainer, newLine);
+			rightContainer.SetLeftLine (leftContainer, newLine);
 		}
 		else
 		{
@@ -252,11 +252,11 @@ public class LevelStuffLines : MonoBehaviour
 				gameFinish = true;
 				if ((bool)result)
 				{
-					YaSingleMono<CanvasController>.Instance.GameWin ();
+					CanvasController.Instance.GameWin ();
 				}
 				else
 				{
-					YaSingleMono<CanvasController>.Instance.GameLose ();
+					CanvasController.Instance.GameLose ();
 				}
 			}
 		}
@@ -280,7 +280,7 @@ public class LevelStuffLines : MonoBehaviour
 	bool? JudgeWin ()
 	{
 		//当完成一个的时候就隐藏掉提试信息
-		YaSingleMono<CanvasController>.Instance.HideHint ();
+		CanvasController.Instance.HideHint ();
 		
 		foreach (var container in containerArr)
 		{
