@@ -57,24 +57,23 @@ public class CanvasController : YaSingleMono<CanvasController>
 		}
 
 		levelTitle.text = "关卡 " + curLevelShow;
-		int index = levelIndex - 1;
-		string levelCurText = allLevels [index];
-		string[] s = levelCurText.Split (new char[]{ '\n', '\r' }, System.StringSplitOptions.RemoveEmptyEntries);
-		string[,] ss = new string[s.Length, s [0].Split (new char[]{ ',', '，' }).Length];
-		int k = 0;
-		foreach (string s1 in s)
+		string levelCurText = allLevels [levelIndex - 1];
+		string[] rows = levelCurText.Split (new char[]{ '\n', '\r' }, System.StringSplitOptions.RemoveEmptyEntries);
+		string[,] emojiArr = new string[rows.Length, rows [0].Split (new char[]{ ',', '，' }).Length];
+		int rowIndex = 0;
+		foreach (string row in rows)
 		{
-			string[] sp = s1.Split (new char[]{ ',', '，' });
-			for (int j = 0; j < ss.GetLength (1); j++)
+			string[] emojis = row.Split (new char[]{ ',', '，' });
+			for (int j = 0; j < emojiArr.GetLength (1); j++)
 			{
-				ss [k, j] = sp [j];
+				emojiArr [rowIndex, j] = emojis [j];
 			}
-			k++;
+			rowIndex++;
 		}
 		LevelStuffLines levelStuff = Instantiate(levelStuffLinesPrefab);
 		levelStuff.transform.SetParent(transform, false);
 		levelStuff.transform.SetSiblingIndex(0);
-		levelStuff.SetUp (line, dottedLine, ss);
+		levelStuff.SetUp (line, dottedLine, emojiArr);
 		curLevel = levelStuff.gameObject;
 		
 		//释放图片资源
@@ -88,7 +87,7 @@ public class CanvasController : YaSingleMono<CanvasController>
 		StartCoroutine(ShowGameWin (false));
 		StartCoroutine(ShowGameLose (false));
 		StartLevel (curLevelIndex);
-		YaSingleMono<SoundController>.Instance.PlayBtnSound();
+		SoundController.Instance.PlayBtnSound();
 	}
 
 	public void ShowHint ()
@@ -177,7 +176,7 @@ public class CanvasController : YaSingleMono<CanvasController>
 		curLevelShow ++;
 		PlayerPrefs.SetInt("curLevelShow", curLevelShow);
 		buttonSkip.SetActive(false);
-		YaSingleMono<SoundController>.Instance.PlayWinSound();
+		SoundController.Instance.PlayWinSound();
 		StartCoroutine(ShowGameWin(true));
 	}
 
