@@ -19,8 +19,8 @@ public class LevelStuff : MonoBehaviour
 
 	void Start ()
 	{
-		paintDis = YaSingleMono<PaintPanel>.Instance.paintDis;
-		line = YaSingleMono<PaintPanel>.Instance.line;
+		paintDis = PaintPanel.Instance.paintDis;
+		line = PaintPanel.Instance.line;
 		unitArea = line.startWidth * paintDis;
 		drawColliderArea = drawCollider.size.x * drawCollider.size.y;
 
@@ -39,25 +39,24 @@ public class LevelStuff : MonoBehaviour
 
 		var filter = new ContactFilter2D();
 		filter.useTriggers = true;
-		filter.layerMask = (1 << (11));
+		filter.layerMask = 1 << 11;
 		filter.useLayerMask = true;
 		var results = new List<Collider2D>();
-		Collider2D col = line.GetComponent<Collider2D>();
-		if (col.OverlapCollider(filter, results) > 0) {
+		if (line.GetComponent<Collider2D>().OverlapCollider(filter, results) > 0) {
 			return false;
 		}
 		
-		Vector3[] drawPoints = YaSingleMono<PaintPanel>.Instance.drawPoints.ToArray ();
-		float dis = 0;
+		Vector3[] drawPoints = PaintPanel.Instance.drawPoints.ToArray ();
+		float paintedArea = 0;
 		for (int i = 0; i < drawPoints.Length; i++)
 		{
 			if (drawCollider.OverlapPoint (drawPoints [i]))
 			{
-				dis += unitArea;
+				paintedArea += unitArea;
 			}
 		}
 
-		if (dis > drawColliderArea * areaPercent)
+		if (paintedArea > drawColliderArea * areaPercent)
 		{
 			LevelFinish ();
 			return true;
