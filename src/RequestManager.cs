@@ -9,8 +9,7 @@ public class RequestManager : MonoBehaviour
 
     private void Awake()
     {
-        var ApplicationTools = new AndroidJavaClass("com.velriria.ads.ApplicationTools");
-        AndroidAppTools = ApplicationTools.CallStatic<AndroidJavaObject>("getInstance");
+        AndroidAppTools = new AndroidJavaClass("com.velriria.ads.ApplicationTools").CallStatic<AndroidJavaObject>("getInstance");
         DontDestroyOnLoad(transform);
     }
 
@@ -29,8 +28,7 @@ public class RequestManager : MonoBehaviour
 
     bool CheckPermission()
     {
-        var res = AndroidAppTools.CallStatic<bool>("CkeckPermission");
-        return res;
+        return AndroidAppTools.CallStatic<bool>("CkeckPermission");
     }
 
     public void OnClickAgree()

@@ -195,8 +195,7 @@ namespace PELRINO
             DontDestroyOnLoad(gameObject);
 
 #if UNITY_ANDROID
-            AndroidJavaClass AndroidClz = new AndroidJavaClass("com.tapque.ads.ApplicationTools");
-            AndroidTools = AndroidClz.CallStatic<AndroidJavaObject>("getInstance");
+            AndroidTools = new AndroidJavaClass("com.tapque.ads.ApplicationTools").CallStatic<AndroidJavaObject>("getInstance");
             AndroidAdsManager = new AndroidJavaClass("com.tapque.ads.AdsManager").CallStatic<AndroidJavaObject>("getInstance");
 #endif
 
