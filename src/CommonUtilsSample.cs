@@ -125,9 +125,8 @@ public class CommonUtilsSample : MonoBehaviour {
     /// </summary>
     public void SaveVideo() {
         //这里创建
-        string imgName = "test_image.png";
-        ScreenCapture.CaptureScreenshot(imgName, 2);
-        string fileFullPath=Path.Combine(Application.persistentDataPath, imgName);
+        ScreenCapture.CaptureScreenshot(captureImageName, 2);
+        string fileFullPath=Path.Combine(Application.persistentDataPath, captureImageName);
         CommonUtils.SaveMedia("CommonUtilsSample","SaveMediaCallback",fileFullPath,MediaType.Picture);
     }
 
@@ -172,14 +171,14 @@ public class CommonUtilsSample : MonoBehaviour {
     }
 
     public void RequestIosCameraPermission() {
-        CommonUtils.RequestAppleCameraPermission("CommonUtilsSample","PermissionCallbcak");
+        CommonUtils.RequestAppleCameraPermission("CommonUtilsSample","PermissionCallback");
     }
 
     public void RequestIosAlbumPermission() {
-        CommonUtils.RequestAppleAblumPermission("CommonUtilsSample","PermissionCallbcak");
+        CommonUtils.RequestAppleAlbumPermission("CommonUtilsSample","PermissionCallback");
     }
 
-    void PermissionCallbcak(string msg) {
+    void PermissionCallback(string msg) {
         if (msg.Equals("0")) {
             Debug.Log("======成功获取权限");
         } else if (msg.Equals("2")) {
@@ -188,7 +187,7 @@ public class CommonUtilsSample : MonoBehaviour {
     }
 
     public void RequestIosIDFAPermission() {
-        CommonUtils.RequestIDFAPermission("CommonUtilsSample","PermissionCallbcak");
+        CommonUtils.RequestIDFAPermission("CommonUtilsSample","PermissionCallback");
     }
     
 }

@@ -202,7 +202,7 @@ namespace PELRINO
         /// <summary>
         /// 请求iOS相册权限
         /// </summary>
-        public static void RequestAppleAblumPermission(string gameObjectName, string callbackName)
+        public static void RequestAppleAlbumPermission(string gameObjectName, string callbackName)
         {
 #if UNITY_IOS
 #endif
